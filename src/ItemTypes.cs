@@ -10,3 +10,15 @@ public class ItemTypes : MonoBehaviour
 
 
 }
+
+/// <summary>
+/// Every item of the game; Knife first, as the player starts with it.
+/// </summary>
+public enum ItemType
+{
+	Knife,
+	Axe,
+	Wood,
+	Stone,
+	Meat
+}

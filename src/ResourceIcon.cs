@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ResourceIcon : MonoBehaviour
+{
+    public ResourceItem item;
+}

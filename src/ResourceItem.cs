@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ResourceItem : MonoBehaviour
+{
+    public ResourceIcon icon;
+}
