@@ -361,9 +361,9 @@ public class BotController : MonoBehaviour
         // gives 0°.
         float angle = Mathf.Atan2(direction.y, direction.x) * 180 / 3.1415926535f - 90;
 
-        // The bot turns and moves only when both components exceed 0.01. A zero vector, or one
-        // lying along an axis, leaves it in place.
-        if (Mathf.Abs(direction.y) > 0.01f && Mathf.Abs(direction.x) > 0.01f)
+        // The bot turns and moves unless both components are within 0.01, so only a zero vector
+        // leaves it in place.
+        if (Mathf.Abs(direction.y) > 0.01f || Mathf.Abs(direction.x) > 0.01f)
         {
             transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler(0f, 0f, angle), rotationSpeed);
             transform.Translate(direction*Time.deltaTime, Space.World);

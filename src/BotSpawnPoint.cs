@@ -83,6 +83,10 @@ public class BotSpawnPoint : MonoBehaviour
     //Создание ботов. 
     private void CreateBot()
     {
+        // Drops destroyed bots from both lists before the limit checks.
+        allBots.RemoveAll(bot => bot == null);
+        bots.RemoveAll(bot => bot == null);
+
         if (allBots.Count >= maxBotsInScene)
             return;
 
@@ -154,9 +158,6 @@ public class BotSpawnPoint : MonoBehaviour
 
         bots.Add(g);
         allBots.Add(g);
-
-        // Drops destroyed bots from the global count before the next limit check.
-        allBots.RemoveAll(bot => bot == null);
 
         foreach (var bot in bots)
         {
