@@ -49,11 +49,11 @@ public class CraftTests : SceneTest
     }
 
     [Theory]
-    [InlineData(1)]
-    [InlineData(0)]
-    public void CraftIsRefusedWhenAnIngredientIsShortOrAbsent(int stone)
+    [InlineData(1, 1)]
+    [InlineData(2, 0)]
+    public void CraftIsRefusedWhenAnIngredientIsShortOrAbsent(int wood, int stone)
     {
-        InventoryBackpack.Instance.AddItem(ItemType.Wood, 1, true);
+        InventoryBackpack.Instance.AddItem(ItemType.Wood, wood, true);
         if (stone > 0)
             InventoryBackpack.Instance.AddItem(ItemType.Stone, stone, true);
         Program.Command("craft open");
@@ -62,7 +62,7 @@ public class CraftTests : SceneTest
         Program.Command("wait 2");
         Assert.Equal(0, Printed("workStart"));
         Assert.False(Backpack.ContainsKey(ItemType.Axe));
-        Assert.Equal(1, Backpack[ItemType.Wood].count);
+        Assert.Equal(wood, Backpack[ItemType.Wood].count);
     }
 
     [Fact]
