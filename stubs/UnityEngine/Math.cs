@@ -65,12 +65,8 @@ namespace UnityEngine
 
     public static class Mathf
     {
-        public const float Deg2Rad = (float)(Math.PI / 180.0);
-
         public static float Abs(float f) { return Math.Abs(f); }
         public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
-        public static float Sin(float f) { return (float)Math.Sin(f); }
-        public static float Cos(float f) { return (float)Math.Cos(f); }
         public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
         public static float Round(float f) { return (float)Math.Round(f); }
         public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
@@ -85,7 +81,7 @@ namespace UnityEngine
         public static void InitState(int seed) { generator = new System.Random(seed); }
 
         // The maximum is excluded.
-        public static int Range(int min, int max) { return min < max ? generator.Next(min, max) : min; }
+        public static int Range(int min, int max) { return generator.Next(min, max); }
 
         public static float Range(float min, float max) { return min + (float)generator.NextDouble() * (max - min); }
     }

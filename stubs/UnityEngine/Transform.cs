@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum Space { World, Self }
+    public enum Space { World }
 
     public class Transform : Component
     {
@@ -36,13 +36,8 @@ namespace UnityEngine
                 position = world;
         }
 
-        public void Translate(Vector3 translation, Space relativeTo = Space.Self)
+        public void Translate(Vector3 translation, Space relativeTo)
         {
-            if (relativeTo == Space.Self)
-            {
-                float a = rotation.eulerAngles.z * Mathf.Deg2Rad;
-                translation = new Vector3(translation.x * Mathf.Cos(a) - translation.y * Mathf.Sin(a), translation.x * Mathf.Sin(a) + translation.y * Mathf.Cos(a), translation.z);
-            }
             position = position + translation;
         }
     }
