@@ -77,6 +77,9 @@ public class BotController : MonoBehaviour
     
     //Направление, в котором находится игрок
     private Vector2 playerDirection;
+
+    // Activation distance without the temporary widening, kept from Start.
+    private float savedDistanceToActive;
     
 
 
@@ -86,6 +89,7 @@ public class BotController : MonoBehaviour
         //Заполнение переменных
         playerTransform = GameController.Instance.playerTransform;
         audio = GetComponent<AudioSource>();
+        savedDistanceToActive = distanceToActive;
 
         // ChangeState resets the timer to 0, so the first Calm frame rolls a new wander interval
         // at once.
@@ -321,15 +325,14 @@ public class BotController : MonoBehaviour
     
     private IEnumerator InscreaseDistanceToActive()
     {
-        float saved = distanceToActive;
         // distanceToPlayer is squared, hence the root. Example: a player 50 units away raises the
         // distance to 70 for 3 s.
         distanceToActive = Mathf.Sqrt(distanceToPlayer) * 1.4f;
 
         yield return new WaitForSeconds(3f);
 
-        // The value saved at the start is restored after 3 s.
-        distanceToActive = saved;
+        // The value saved in Start is restored after 3 s, so a second entry cannot keep the widening.
+        distanceToActive = savedDistanceToActive;
     }
 
 

@@ -122,7 +122,7 @@ public class BotSpawnPoint : MonoBehaviour
             }
             else
             {
-                bots.RemoveAt(i);
+                bots.RemoveAt(i--);
             }
         }
 
