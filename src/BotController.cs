@@ -155,7 +155,7 @@ public class BotController : MonoBehaviour
     {
         // The death sound gets its own object at the bot's position and lives 1.2 times the clip
         // length, e.g. 2.4 s for a 2 s clip.
-        GameObject go = (GameObject) Instantiate(GameController.Instance.soundClip, transform.position, Quaternion.identity);
+        GameObject go = Instantiate(GameController.Instance.soundClip, transform.position, Quaternion.identity);
         go.GetComponent<SoundClip>().Init(soundDeath.clip, soundDeath.volume, soundDeath.clip.length * 1.2f);
         GameController.Instance.playerData.AddExperience(scores);
         GameController.Instance.GimmeMoney(money);

@@ -117,7 +117,7 @@ public class CraftWindow : MonoBehaviour {
         foreach (var recipe in ItemsSetup.Instance.recipes)
         {
             //Проверка, относится ли рецепт к данной категории
-            if (recipe.recList == (RecipeList)(page))
+            if (recipe.recList == (RecipeList)page)
             {
                 RecipeItem recipeItem = Instantiate(recipeItemPrefab).GetComponent<RecipeItem>();
                 recipeItem.craftingRecipe = recipe;

@@ -22,7 +22,7 @@ public class MeleeWeapon : Weapon
             // Each armour value removes its share of one damage part; base 10, coefs 1/0/0 and
             // armorA 0.4 give 6.
             float hitDamage = (1f - target.armorA) * damageA + (1f - target.armorW) * damageW + (1f - target.armorS) * damageS;
-            bool destroyed = weaponTrigger.objects[i].Hit(hitDamage);
+            bool destroyed = target.Hit(hitDamage);
             if (destroyed)
             {
                 weaponTrigger.objects.RemoveAt(i);

@@ -12,7 +12,7 @@ public class WeaponController : MonoBehaviour
         get
         {
             if (_instance == null)
-                _instance = FindObjectOfType(typeof(WeaponController)) as WeaponController;
+                _instance = FindObjectOfType<WeaponController>();
             return _instance;
         }
     }

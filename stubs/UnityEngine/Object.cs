@@ -93,8 +93,6 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
 
-        public static Object FindObjectOfType(Type type) { return FindObjectsOfType<Component>().FirstOrDefault(type.IsInstanceOfType); }
-
         public static T[] FindObjectsOfType<T>() where T : Object
         {
             return GameObject.Live().SelectMany(g => g.components).OfType<T>().ToArray();
