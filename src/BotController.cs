@@ -362,7 +362,7 @@ public class BotController : MonoBehaviour
     {
         // Degrees minus 90 turn the bot's up axis toward the direction. Example: direction (0, 1)
         // gives 0°.
-        float angle = Mathf.Atan2(direction.y, direction.x) * 180 / 3.1415926535f - 90;
+        float angle = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg - 90;
 
         // The bot turns and moves unless both components are within 0.01, so only a zero vector
         // leaves it in place.

@@ -117,7 +117,7 @@ public class GameController : MonoBehaviour
         {
             // Example: workTime 1 gives 50 steps of 0.02 s, turning the arrow 7.2° each.
             yield return StartCoroutine(CoroutineUtil.WaitForRealSeconds(workTime / totalSteps));
-            arrowTransform.rotation = Quaternion.Euler(0f, 0f, -i*360f/50f);
+            arrowTransform.rotation = Quaternion.Euler(0f, 0f, -i*360f/totalSteps);
         }
 
         print("workEnd");
