@@ -49,10 +49,10 @@ public class BattleSoundController : MonoBehaviour {
         {
             // Example: at delta 17 the fade is 2 of 4 seconds in, so both tracks sit at half their
             // full volume.
-            float timeLeft = delta - BATTLE_TIME;
+            float timeIntoFade = delta - BATTLE_TIME;
 
-            ambientMusic.volume = timeLeft / CHANGING_TIME * defaultAmbientVolume;
-            battleMusic.volume = (1 - timeLeft / CHANGING_TIME) * defaultBattleVolume;
+            ambientMusic.volume = timeIntoFade / CHANGING_TIME * defaultAmbientVolume;
+            battleMusic.volume = (1 - timeIntoFade / CHANGING_TIME) * defaultBattleVolume;
         }
         else
         {

@@ -178,7 +178,7 @@ public class BotController : MonoBehaviour
         if (newState == BotState.Active)
         {
             // Each entry into Active starts its own temporary widening of the activation distance.
-            StartCoroutine(InscreaseDistanceToActive());
+            StartCoroutine(IncreaseDistanceToActive());
         }
 
         state = newState;
@@ -323,7 +323,7 @@ public class BotController : MonoBehaviour
 
     
     
-    private IEnumerator InscreaseDistanceToActive()
+    private IEnumerator IncreaseDistanceToActive()
     {
         // distanceToPlayer is squared, hence the root. Example: a player 50 units away raises the
         // distance to 70 for 3 s.

@@ -30,10 +30,10 @@ public class BotSpawnPoint : MonoBehaviour
 
     private Transform playerTransform; //ссылка на Transform игрока
 
-    private float d; 
-    private float md; //Dist and min distance
-    private float t; //таймер
-    private GameObject g;
+    private float distance; 
+    private float minDistance; //Dist and min distance
+    private float elapsedTime; //таймер
+    private GameObject newBot;
     private int rnd; //переменные для работы со спавном в материках
     
     
@@ -53,7 +53,7 @@ public class BotSpawnPoint : MonoBehaviour
 
         // A random start offset spreads the points' rolls apart. With timer 3, the first roll
         // comes 3 to 6 s after start.
-        t = UnityEngine.Random.Range(-3f, timer - 3f);
+        elapsedTime = UnityEngine.Random.Range(-3f, timer - 3f);
     }//Start 
 
 	
@@ -61,11 +61,11 @@ public class BotSpawnPoint : MonoBehaviour
 	
 	void Update ()
 	{
-	    t += Time.deltaTime;
+	    elapsedTime += Time.deltaTime;
 
-	    if (t > timer)
+	    if (elapsedTime > timer)
 	    {
-	        t = 0f;
+	        elapsedTime = 0f;
 
 	        //Рандом на появление ботов на точке
 	        rnd = UnityEngine.Random.Range(1, 100);
@@ -96,27 +96,27 @@ public class BotSpawnPoint : MonoBehaviour
 
 
         //Расстояние до игрока
-        d = (playerTransform.position - transform.position).sqrMagnitude;
+        distance = (playerTransform.position - transform.position).sqrMagnitude;
 
         //Спавн ботов в радиусе действия игрока, в пределах карты
         
-        if (minInstanceDistance * minInstanceDistance >= d 
-            | d >= maxInstanceDistance * maxInstanceDistance)
+        if (minInstanceDistance * minInstanceDistance >= distance 
+            | distance >= maxInstanceDistance * maxInstanceDistance)
             return;
 
 
         //Обнуление минимальной дистанции между ботами
-        md = 9999999f; 
+        minDistance = 9999999f; 
         for (int i = 0; i < bots.Count; i++)
         {
             //Определение дистанции между ботами
             if (bots[i] != null)
             {
-                d = (bots[i].transform.position - transform.position).sqrMagnitude;
+                distance = (bots[i].transform.position - transform.position).sqrMagnitude;
 
-                if (0.001f < d && d < md)
+                if (0.001f < distance && distance < minDistance)
                 {
-                    md = d;
+                    minDistance = distance;
                 }
 
             }
@@ -127,13 +127,13 @@ public class BotSpawnPoint : MonoBehaviour
         }
 
         //Проверка минимальной дистанции до других ботов точки
-        if (md <= 8f)
+        if (minDistance <= 8f)
             return;
 
         // Weighted pick. p must match botAnimals in length and add up to 100, so the loop breaks
         // before botId reaches p.Length. Example: p = {70, 30} gives index 0 for rolls 0 to 69 and
         // index 1 for 70 to 99.
-        int rndd = UnityEngine.Random.Range(0, 100); //Переменная для выбора типа бота исходя из вероятностей spawnP
+        int botRoll = UnityEngine.Random.Range(0, 100); //Переменная для выбора типа бота исходя из вероятностей spawnP
         int sum = 0; //сумма вероятностей
 
         int botId = 0;
@@ -142,11 +142,11 @@ public class BotSpawnPoint : MonoBehaviour
             sum += p[botId];
 
             //Если выбрано случайно число(из 100), оно записывается в id спавна
-            if (rndd < sum)
+            if (botRoll < sum)
                 break;
         }
 
-        g = Instantiate(
+        newBot = Instantiate(
             original: botAnimals[botId],
             position: transform.position + new Vector3(0f, 1f, 0f),
             rotation: Quaternion.Euler(
@@ -154,10 +154,10 @@ public class BotSpawnPoint : MonoBehaviour
             )
         );
 
-        g.transform.SetParent(transform);
+        newBot.transform.SetParent(transform);
 
-        bots.Add(g);
-        allBots.Add(g);
+        bots.Add(newBot);
+        allBots.Add(newBot);
 
         foreach (var bot in bots)
         {

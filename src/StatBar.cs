@@ -15,7 +15,7 @@ public class StatBar: MonoBehaviour
     public bool isCurrentAndMax = false;
     public bool inverse = false;
 
-    private float dx;
+    private float fillFraction;
 
     void Awake()
     {
@@ -44,16 +44,16 @@ public class StatBar: MonoBehaviour
     void Update ()
     {
         // Example: pmin 0, pmax 200 and pcur 50 give 0.25, shown as "25" in percent mode.
-        dx = (pcur - pmin) / (pmax - pmin);
-        dx = Mathf.Clamp01(dx);
-        indicatorImage.fillAmount = dx;
+        fillFraction = (pcur - pmin) / (pmax - pmin);
+        fillFraction = Mathf.Clamp01(fillFraction);
+        indicatorImage.fillAmount = fillFraction;
 
         if (textIndicator!=null)
         {
             if (isCurrentAndMax)
                 textIndicator.text = string.Format(@"{0}/{1}", pcur,pmax);
             else if (inPercent)
-                textIndicator.text = Mathf.Round((dx*100f)).ToString();
+                textIndicator.text = Mathf.Round((fillFraction*100f)).ToString();
             else
                 textIndicator.text = Mathf.Round(pcur).ToString();
         }
