@@ -281,9 +281,9 @@ public class BotController : MonoBehaviour
 
         // Flee, Aggressive and Friendly bots wake when the player comes near. Calm and Weak ones
         // wake only through ChangeHealth.
-        bool flag_asAgressive = activeType != BotAggressiveness.Calm && activeType != BotAggressiveness.Weak;
+        bool flag_asAggressive = activeType != BotAggressiveness.Calm && activeType != BotAggressiveness.Weak;
 
-        if (flag_asAgressive)
+        if (flag_asAggressive)
             if (flag_playerNear) //Если игрок рядом
             {
 
